@@ -149,11 +149,11 @@ public class GameController : MonoBehaviour {
                         // more of 10 rocks (8+) takes the first branch. Removing under 10% adds
                         // nothing.
                         if((initialRockCount - foundRocks.Length) >= (initialRockCount * 0.8f)) {
-                            addNothing("a few rocks");
+                            addNothing("way too many rocks for any purpose");
                         } else if((initialRockCount - foundRocks.Length) >= (initialRockCount * 0.5f)) {
                             addNothing("a whole bunch of rocks");
                         } else if((initialRockCount - foundRocks.Length) >= (initialRockCount * 0.1f)) {
-                            addNothing("way too many rocks for any purpose");
+                            addNothing("a few rocks");
                         }
                     }
                 }
