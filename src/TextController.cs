@@ -185,6 +185,10 @@ public class TextController : MonoBehaviour{
 
         panelBackground.canvasRenderer.SetAlpha(0);
         panelBackground.CrossFadeAlpha(1, 0.25f, true);
+
+        // clearBox fades the choices out too, so they fade in again with the text.
+        choicesBox.canvasRenderer.SetAlpha(0);
+        choicesBox.CrossFadeAlpha(1, 0.25f, true);
     }
 
     private string makeChoicesString(string[] choices) {
