@@ -32,7 +32,7 @@ public static class Program {
 
     /// <summary>
     /// One typed line: a frame with its keys held, then a frame with them let go, whose physics
-    /// step carries out the move that the first frame read and in which a let-go Quit counts.
+    /// steps carry out the move that the first frame read and in which a let-go Quit counts.
     /// </summary>
     public static void Step(string keys) {
         keys = keys.ToLowerInvariant();
@@ -53,7 +53,7 @@ public static class Program {
             tc.textbox.canvasRenderer.GetAlpha() > 0 ? "> " + tc.textbox.text + choices : "(the dialog box is closed)",
             tc.imageFull.enabled ? "[full-screen image: " + tc.imageFull.sprite.name + "]" : "[no full-screen image]",
             player.panelImage.enabled ? "In range: " + player.text.text : "(nothing in range)",
-            string.Format(CultureInfo.InvariantCulture, "Player at ({0:0.##}, {1:0.##})", player.transform.position.x, player.transform.position.y)
+            string.Format(CultureInfo.InvariantCulture, "Player at ({0:0.##;-0.##;0}, {1:0.##;-0.##;0})", player.transform.position.x, player.transform.position.y)
         };
     }
 }

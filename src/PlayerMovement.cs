@@ -35,13 +35,13 @@ public class PlayerMovement : MonoBehaviour {
     }
 
     void FixedUpdate() {
+        // A copy is scaled, so every physics step of a frame moves by the same amount.
+        Vector2 movement = movement_in;
         if(movement_in.x != 0 && movement_in.y != 0) {
-            // This scales the stored input, which is not read again until Update sets it. Extra
-            // physics steps within the same frame shrink it again.
-            movement_in *= diagonal_fix;
+            movement *= diagonal_fix;
         }
 
         // MovePosition keeps the movement inside physics, so colliders still block the player.
-        body.MovePosition(body.position + movement_in * move_speed * Time.fixedDeltaTime);
+        body.MovePosition(body.position + movement * move_speed * Time.fixedDeltaTime);
     }
 }

@@ -109,8 +109,8 @@ namespace UnityEngine {
 
         /// <summary>
         /// One frame with these buttons held and these axes: Start for the behaviours that have not
-        /// started, then FixedUpdate (one physics step), then Update, then the destroyed objects
-        /// leave the scene.
+        /// started, then FixedUpdate once for each physics step that the frame's time holds, then
+        /// Update, then the destroyed objects leave the scene.
         /// </summary>
         public static void RunFrame(ICollection<string> buttons, IDictionary<string, float> axes) {
             Input.Feed(buttons, axes);
@@ -119,7 +119,9 @@ namespace UnityEngine {
                 b.started = true;
                 b.Send("Start");
             }
-            behaviours.ForEach(b => b.Send("FixedUpdate"));
+            for(int step = 0; step < Math.Round(Time.deltaTime / Time.fixedDeltaTime); step++) {
+                behaviours.ForEach(b => b.Send("FixedUpdate"));
+            }
             behaviours.ForEach(b => b.Send("Update"));
             // Only whole objects leave the scene: the scripts destroy nothing else.
             foreach(Object obj in destroyed) {

@@ -123,10 +123,10 @@ namespace UnityEngine {
         }
     }
 
-    /// <summary>Every frame lasts a tenth of a second and runs one physics step.</summary>
+    /// <summary>Every frame lasts a tenth of a second and runs five physics steps, of Unity's default fiftieth.</summary>
     public static class Time {
         public static float deltaTime { get { return 0.1f; } }
-        public static float fixedDeltaTime { get { return 0.1f; } }
+        public static float fixedDeltaTime { get { return 0.02f; } }
     }
 
     public static class Application {
