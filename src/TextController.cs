@@ -81,7 +81,7 @@ public class TextController : MonoBehaviour{
                 Debug.Log("outro_branch_1");
                 // The outro branches on how many items were gathered: none, up to two, or more.
                 // This needs at least three choiceScenes, and the chosen scene is shown right away
-                // by recursion.
+                // by recursion, which leaves nothing more for this call to do.
                 if(game.nothings == null || game.nothings.Count == 0) {
                     Debug.Log("-A-");
                     nextDialog = thisDialog.choiceScenes[0];
@@ -94,7 +94,7 @@ public class TextController : MonoBehaviour{
                 }
                 doFullImage(true);
                 doDialogScene(nextDialog);
-                break;
+                return;
         }
 
         runCounter = false;
