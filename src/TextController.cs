@@ -75,8 +75,7 @@ public class TextController : MonoBehaviour{
             }
         }
 
-        string s = thisDialog.id;
-        switch(s) {
+        switch(thisDialog.id) {
             case "outro_branch_1":
                 Debug.Log("outro_branch_1");
                 // The outro branches on how many items were gathered: none, up to two, or more.
