@@ -42,6 +42,6 @@ public class PlayerRange : MonoBehaviour
         }
         // The buffer is cleared so leftover colliders from this frame are not read as hits next
         // frame.
-        Array.Clear(objectsInRange, 0, 10);
+        Array.Clear(objectsInRange, 0, objectsInRange.Length);
     }
 }
