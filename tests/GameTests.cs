@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Each job of the game played through the example's scene, a typed line at a time.</summary>
+/// <summary>What the game does, played through the example's scene, a typed line at a time.</summary>
 public class GameTests {
     private const string Closed = "(the dialog box is closed)";
 
